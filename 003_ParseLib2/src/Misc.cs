@@ -1,0 +1,50 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Windows.Forms;
+
+
+namespace ParseLib2
+{
+    public class Misc
+    {
+        public static void RemoveHtmlRefTag(ref string html)
+        {
+            int startPosition = -1;
+            do
+            {
+                startPosition = html.IndexOf("<a href");
+                if (startPosition != -1)
+                {
+                    int hrefStart = startPosition;
+                    int hrefEnd = html.IndexOf("</a>", hrefStart);
+                    html = html.Remove(hrefStart, hrefEnd + 3 - hrefStart + 1);
+                }
+            }
+            while (startPosition != -1);
+        }
+
+        public static void RemoveHtmlCommentTag(ref string html)
+        {
+            int startPosition = -1;
+            do
+            {
+                startPosition = html.IndexOf("<!--");
+                if (startPosition != -1)
+                {
+                    int hrefStart = startPosition;
+                    int hrefEnd = html.IndexOf("-->", hrefStart);
+                    html = html.Remove(hrefStart, hrefEnd + 3 - hrefStart + 1);
+                }
+            }
+            while (startPosition != -1);
+        }
+
+        public static string GetWriteableDir()
+        {
+            string AppDataDir = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData);
+            string path = Path.Combine(AppDataDir, "ResumeWorker");
+            return path;
+        }
+    }
+}
