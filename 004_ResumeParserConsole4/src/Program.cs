@@ -1,6 +1,6 @@
 using System;
 using System.IO;
-using ParseLib4;
+using ParseLib2;
 
 namespace ResumeParserConsole4
 {
