@@ -34,7 +34,7 @@ namespace ParseLib2
                 {
                     int hrefStart = startPosition;
                     int hrefEnd = html.IndexOf("-->", hrefStart);
-                    html = html.Remove(hrefStart, hrefEnd + 3 - hrefStart + 1);
+                    html = html.Remove(hrefStart, hrefEnd + 3 - hrefStart);
                 }
             }
             while (startPosition != -1);
