@@ -391,9 +391,9 @@ namespace ParseLib2
                 int lastWorkStart = input.IndexOf("最近工作");
                 int selfComment = input.IndexOf("自我评价");
                 int expect = input.IndexOf("求职意向");
-                int workExperence = input.IndexOf("工作经验", expect);
-                int educateExperence = input.IndexOf("教育经历", expect);
-                int langExperence = input.IndexOf("语言能力", educateExperence);
+                int workExperence = input.IndexOf("工作经验", Math.Max(expect, 0));
+                int educateExperence = input.IndexOf("教育经历", Math.Max(expect, 0));
+                int langExperence = input.IndexOf("语言能力", Math.Max(educateExperence, 0));
 
                 if (lastWorkStart > 0 && expect > lastWorkStart && educateExperence > expect)
                 {
