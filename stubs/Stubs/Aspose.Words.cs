@@ -27,10 +27,8 @@ namespace Aspose.Words
 
         public Document(Stream stream)
         {
-            MemoryStream data = new MemoryStream();
-            stream.CopyTo(data);
-            byte[] bytes = data.ToArray();
-            data.Position = 0;
+            byte[] bytes = ReadAll(stream);
+            MemoryStream data = new MemoryStream(bytes);
             if (bytes.Length > 4 && bytes[0] == 'P' && bytes[1] == 'K')
             {
                 m_text = ReadDocx(data);
