@@ -58,6 +58,16 @@ namespace ResumeParser.Tests
             Resume.AssertFields(Resume.Process(Resume.Data(file)), "", "赵六", "zl@example.com", "13600003333", "");
         }
 
+        /// <summary>
+        /// The fields of the QianCheng HTML download in qiancheng.mht, whether read from the .mht or as .htm.
+        /// </summary>
+        internal static void AssertQianChengDownload(Dictionary<string, string> items)
+        {
+            Resume.AssertFields(items, "3002", "郑十一", "z11@example.com", "13200007777", "2");
+            Assert.Equal(new[] { "2026.12.07", "2026-12-08", (Resume.ThisYear - 1996).ToString(), "女", "文员" },
+                new[] { items["Update"], items["Apply"], items["Age"], items["Sex"], items["Position"] });
+        }
+
         [Fact]
         public void MhtIsTurnedIntoHtmlByWebBrowserConsoleOffTheStaThread()
         {
@@ -67,10 +77,7 @@ namespace ResumeParser.Tests
             Directory.SetCurrentDirectory(System.AppDomain.CurrentDomain.BaseDirectory);
             try
             {
-                Dictionary<string, string> items = Resume.Process(Resume.Data("qiancheng.mht"));
-                Resume.AssertFields(items, "3002", "郑十一", "z11@example.com", "13200007777", "2");
-                Assert.Equal(new[] { "2026.12.07", "2026-12-08", (Resume.ThisYear - 1996).ToString(), "女", "文员" },
-                    new[] { items["Update"], items["Apply"], items["Age"], items["Sex"], items["Position"] });
+                AssertQianChengDownload(Resume.Process(Resume.Data("qiancheng.mht")));
             }
             finally
             {

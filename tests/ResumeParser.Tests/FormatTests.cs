@@ -83,10 +83,7 @@ namespace ResumeParser.Tests
         public void QianChengHtmlDownloadIsRead()
         {
             string mht = File.ReadAllText(Resume.Data("qiancheng.mht"));
-            Dictionary<string, string> items = Resume.Process("qiancheng.htm", mht.Substring(mht.IndexOf("<HTML>")));
-            Resume.AssertFields(items, "3002", "郑十一", "z11@example.com", "13200007777", "2");
-            Assert.Equal(new[] { "2026.12.07", "2026-12-08", (Resume.ThisYear - 1996).ToString(), "女" },
-                new[] { items["Update"], items["Apply"], items["Age"], items["Sex"] });
+            ConvertedFormatTests.AssertQianChengDownload(Resume.Process("qiancheng.htm", mht.Substring(mht.IndexOf("<HTML>"))));
         }
 
         [Fact]
