@@ -18,6 +18,11 @@ namespace ParseLib2
                 {
                     int hrefStart = startPosition;
                     int hrefEnd = html.IndexOf("</a>", hrefStart);
+                    if (hrefEnd == -1)
+                    {
+                        // an unclosed link: its text stays
+                        break;
+                    }
                     html = html.Remove(hrefStart, hrefEnd + 3 - hrefStart + 1);
                 }
             }
@@ -34,6 +39,11 @@ namespace ParseLib2
                 {
                     int hrefStart = startPosition;
                     int hrefEnd = html.IndexOf("-->", hrefStart);
+                    if (hrefEnd == -1)
+                    {
+                        // an unclosed comment: the text after it stays
+                        break;
+                    }
                     html = html.Remove(hrefStart, hrefEnd + 3 - hrefStart);
                 }
             }

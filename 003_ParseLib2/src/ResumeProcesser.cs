@@ -24,9 +24,11 @@ namespace ParseLib2
                 {
                     //转成txt
                     newFileName = Path.Combine(Misc.GetWriteableDir(), "test.txt");
+                    // the text of an earlier résumé must not stand for this one
+                    File.Delete(newFileName);
                     if (!File2TxtConverter.Convert2Txt(fileName, newFileName, ref error))
                     {
-                        return;
+                        throw new Exception(error);
                     }
                 }
                 else
@@ -136,7 +138,7 @@ namespace ParseLib2
                     string[] filterText = File.ReadAllText(Path.Combine(Misc.GetWriteableDir(), "ResumeFilter.txt")).Split(',');
                     Logger.WriteLog(filterText.Length.ToString());
                     bool contain = true;
-                    string fileContent = File.ReadAllText(newFileName);
+                    string fileContent = File.Exists(newFileName) ? File.ReadAllText(newFileName) : string.Empty;
                     foreach (var item in filterText)
                     {
                         Logger.WriteLog(string.Format("filter is {0}", item));
@@ -190,8 +192,10 @@ namespace ParseLib2
                 //检查简历文件类型
                 if (!items.ContainsKey("IconPath"))
                 {
-                    if (fileName.Contains("."))
+                    if (Path.GetExtension(fileName).Length > 0)
                         items.Add("IconPath", Path.GetExtension(fileName).Remove(0, 1) + ".ico");
+                    else
+                        items.Add("IconPath", "");
                 }
                 Logger.WriteLog("process end.");
             }

@@ -58,11 +58,26 @@ namespace ResumeParser.Tests
             Assert.Equal("不支持的文件格式", error);
         }
 
-        [Fact]
-        public void HtmlCommentsAreRemovedWithoutTheTextAfterThem()
+        [Theory]
+        [InlineData("<!--top-->姓名：王五<p>电话：13700002222</p><p>邮箱：ww@example.com</p></body></html><!--saved-->")]
+        [InlineData("姓名：王五<p>电话：13700002222</p><p>邮箱：ww@example.com</p><!--unclosed</body></html>")]
+        [InlineData("姓名：王五<p>主页：<a href=\"http://example.com/ww\">example.com/ww</p><p>电话：13700002222</p><p>邮箱：ww@example.com</p></body></html>")]
+        public void HtmlCommentsAndLinksAreRemovedAndUnclosedOnesKeepTheTextAfterThem(string body)
         {
-            Resume.AssertFields(Resume.Process("comment.html", "<html><body><!--top-->姓名：王五<p>电话：13700002222</p><p>邮箱：ww@example.com</p></body></html><!--saved-->"),
-                "", "王五", "ww@example.com", "13700002222", "");
+            Resume.AssertFields(Resume.Process("comment.html", "<html><body>" + body), "", "王五", "ww@example.com", "13700002222", "");
+        }
+
+        [Theory]
+        [InlineData("resume.xyz")]
+        [InlineData("missing.html")]
+        public void AResumeThatCannotBeReadGetsOnlyItsPathTitleAndIcon(string name)
+        {
+            // a converted ZhiLian résumé leaves its text in test.txt first
+            Resume.Process("zhilian.txt", PlainResume + "智联招聘\n", "gb2312");
+            string path = name == "missing.html" ? Path.Combine(Resume.Folder, name) : Resume.Write(name, PlainResume);
+            Dictionary<string, string> items = Resume.Process(path);
+            Resume.AssertFields(items, "", "", "", "", "");
+            Assert.Equal(new[] { path, name, Path.GetExtension(name).Substring(1) + ".ico" }, new[] { items["Path"], items["Title"], items["IconPath"] });
         }
     }
 }
