@@ -38,15 +38,18 @@ namespace ParseLib2
                 {
                     try
                     {
-                        FileStream fs = new FileStream(sourceFileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
-                        Document doc = new Document(fs);
+                        using (FileStream fs = new FileStream(sourceFileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+                        {
+                            Document doc = new Document(fs);
 
-                        doc.Save(destFileName, Aspose.Words.SaveFormat.Text);
+                            doc.Save(destFileName, Aspose.Words.SaveFormat.Text);
+                        }
                         result = true;
                     }
-                    catch (Exception)
+                    catch (Exception exception)
                     {
                         result = false;
+                        error = exception.Message;
                     }
                 }
             }
@@ -100,6 +103,7 @@ namespace ParseLib2
                     Thread.Sleep(100);
                 }
                 File.WriteAllText(destFileName, wb.Document.Body.InnerHtml);
+                wb.Dispose();
             }
             else
             {
@@ -114,6 +118,7 @@ namespace ParseLib2
                 p.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
                 p.Start();
                 p.WaitForExit();
+                p.Dispose();
             }
             return result;
         }
@@ -191,11 +196,11 @@ namespace ParseLib2
                 //  remove all script and stylesheet elements
                 s = System.Text.RegularExpressions.Regex.Replace(s, "<( )*script([^>])*>", "<script>", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                 s = System.Text.RegularExpressions.Regex.Replace(s, "(<( )*(/)( )*script( )*>)", "</script>", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
-                s = System.Text.RegularExpressions.Regex.Replace(s, "(<script>).*(</script>)", string.Empty, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                s = System.Text.RegularExpressions.Regex.Replace(s, "(<script>).*?(</script>)", string.Empty, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 
                 s = System.Text.RegularExpressions.Regex.Replace(s, "<( )*style([^>])*>", "<style>", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                 s = System.Text.RegularExpressions.Regex.Replace(s, "(<( )*(/)( )*style( )*>)", "</style>", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
-                s = System.Text.RegularExpressions.Regex.Replace(s, "(<style>).*(</style>)", string.Empty, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                s = System.Text.RegularExpressions.Regex.Replace(s, "(<style>).*?(</style>)", string.Empty, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 
                 //  insert tabs in spaces of <td> tags
                 s = System.Text.RegularExpressions.Regex.Replace(s, "<( )*td([^>])*>", "\t", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
@@ -215,7 +220,7 @@ namespace ParseLib2
                 s = System.Text.RegularExpressions.Regex.Replace(s, @"<[^>]*>", string.Empty, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 
                 //  replace special characters:
-                s = System.Text.RegularExpressions.Regex.Replace(s, @" ", " ", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                s = System.Text.RegularExpressions.Regex.Replace(s, @"&nbsp;", " ", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 
                 s = System.Text.RegularExpressions.Regex.Replace(s, @"&bull;", " * ", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                 s = System.Text.RegularExpressions.Regex.Replace(s, @"&lsaquo;", "<", System.Text.RegularExpressions.RegexOptions.IgnoreCase);

@@ -53,6 +53,7 @@ namespace ResumeParser.Tests
         [InlineData("resume.pdf")]
         [InlineData("resume.eml")]
         [InlineData("resume.msg")]
+        [InlineData("scripts.eml")]
         public void GenericResumeIsReadThroughItsConverter(string file)
         {
             Resume.AssertFields(Resume.Process(Resume.Data(file)), "", "赵六", "zl@example.com", "13600003333", "");
