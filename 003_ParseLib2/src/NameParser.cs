@@ -65,7 +65,10 @@ namespace ParseLib2
             {
                 int nameStart =firstPosition+ keyString.Length;
                 int nameEnd = input.IndexOf("<", nameStart);
-                name = input.Substring(nameStart, nameEnd - nameStart);
+                if (nameEnd != -1)
+                {
+                    name = input.Substring(nameStart, nameEnd - nameStart);
+                }
 
             }
             return name.Length > 0;

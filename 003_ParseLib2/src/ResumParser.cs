@@ -241,7 +241,7 @@ namespace ParseLib2
             }
 
             // @blabla.net.cn
-            matches = Regex.Matches(input, @"[a-zA-Z0-9._%+-]+@\w*.\w*.\w*\b");
+            matches = Regex.Matches(input, @"[a-zA-Z0-9._%+-]+@\w*\.\w*\.?\w*\b");
             foreach (Match aMail in matches)
             {
                 string curAddr = aMail.ToString();

@@ -19,6 +19,15 @@ namespace ResumeParser.Tests
         }
 
         [Fact]
+        public void ChinaHRDataWithoutABirthdayOrACommaAfterItsLastFieldIsRead()
+        {
+            Dictionary<string, string> items = Resume.Process("chinahr.txt", "{\"cvId\":\"CV3\",\"cnName\":\"\\u5f20\\u4e09\",\"mobile\":\"13800003333\",\"email\":\"e3@example.com\",\"uid\":\"U\",\"apid\":\"A\"}");
+            Resume.AssertFields(items, "CV3", "张三", "e3@example.com", "13800003333", "4");
+            Assert.Equal(new[] { "", "http://www.chinahr.com/modules/hmresume/index.php?c=preview&m=view_waterfall&ids=U|U|A", "中华英才网" },
+                new[] { items["Age"], items["Path"], items["Title"] });
+        }
+
+        [Fact]
         public void LiePinPageWithAHiddenNameGetsThePlaceholder()
         {
             Dictionary<string, string> items = Resume.Process("liepin.html", "<title>猎聘通</title>最新登录<p>简历编号：LP01|</p>"
@@ -86,10 +95,12 @@ namespace ResumeParser.Tests
             ConvertedFormatTests.AssertQianChengDownload(Resume.Process("qiancheng.htm", mht.Substring(mht.IndexOf("<HTML>"))));
         }
 
-        [Fact]
-        public void PlainTextResumeInGb2312IsRead()
+        [Theory]
+        [InlineData("邮箱：he18@example.com")]
+        [InlineData("联系方式 he18@example.com 北京")]
+        public void PlainTextResumeInGb2312IsRead(string mail)
         {
-            Resume.AssertFields(Resume.Process("plain.txt", "个人简历\n姓名：何十八\n电话：13933334444\n邮箱：he18@example.com\n简历编号：7654321\n", "gb2312"),
+            Resume.AssertFields(Resume.Process("plain.txt", "个人简历\n姓名：何十八\n电话：13933334444\n" + mail + "\n简历编号：7654321\n", "gb2312"),
                 "7654321", "何十八", "he18@example.com", "13933334444", "");
         }
 

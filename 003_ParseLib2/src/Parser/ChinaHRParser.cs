@@ -35,10 +35,15 @@ namespace ParseLib2.Parser
             string strBirthDay = GetValue(input, "birthday");
             int nYear = DateTime.Now.Year;
             // Age is the current year minus the part of birthday before the first '-'. In year N,
-            // a birthday whose leading part is N-30 gives Age 30. A non-numeric leading part makes
-            // Convert.ToInt32 throw.
-            int nAge = nYear - Convert.ToInt32( strBirthDay.Split( new char[] { '-' } )[0] );
-            items.Add("Age", nAge.ToString());
+            // a birthday whose leading part is N-30 gives Age 30. An empty or non-numeric leading
+            // part leaves Age empty.
+            int nBirthYear;
+            string strAge = "";
+            if (int.TryParse( strBirthDay.Split( new char[] { '-' } )[0], out nBirthYear ))
+            {
+                strAge = (nYear - nBirthYear).ToString();
+            }
+            items.Add("Age", strAge);
             //Sex
             items.Add("Sex", GetChineseValue(input, "gender"));
             // position
@@ -77,10 +82,19 @@ namespace ParseLib2.Parser
 
             // Uses the first occurrence of key and the next comma after it. For "cnName":"abc",
             // the key is at 1 and the start is 1+6+3=10. The comma is at 14, so the length is
-            // 14-10-1=3, which gives abc. A missing key makes the comma search throw.
+            // 14-10-1=3, which gives abc. The last field ends at the closing brace instead, and a
+            // missing key leaves the value empty.
             int nTag = input.IndexOf(key);
+            if (-1 == nTag)
+            {
+                return false;
+            }
 
             int nFinishedValueTag = input.IndexOf(",", nTag);
+            if (-1 == nFinishedValueTag)
+            {
+                nFinishedValueTag = input.IndexOf("}", nTag);
+            }
             int nStartTag = nTag + key.Length + 3;  // "cnName":"
                                                     // the other key ":., value
             int nValueLen = nFinishedValueTag - nStartTag - 1; // -"
@@ -103,9 +117,9 @@ namespace ParseLib2.Parser
                     }
                 }
             }
-            catch (FormatException ex)
+            catch (FormatException)
             {
-                value = ex.Message;
+                value = string.Empty;
             }
         }
     }
