@@ -51,9 +51,10 @@ namespace ResumeParserConsole2
 				}
                 Console.WriteLine(outfile);
 			}
-			catch (Exception)
+			catch (Exception exception)
 			{
-				;
+				Console.Error.WriteLine(exception.Message);
+				Environment.ExitCode = 1;
 			}
 		}
 	}

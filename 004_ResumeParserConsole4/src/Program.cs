@@ -57,9 +57,10 @@ namespace ResumeParserConsole4
 
                 Console.WriteLine(strLogPath);
             }
-            catch(Exception)
+            catch(Exception exception)
             {
-
+                Console.Error.WriteLine(exception.Message);
+                Environment.ExitCode = 1;
             }
         }
     }
