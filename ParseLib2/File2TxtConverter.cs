@@ -89,8 +89,8 @@ namespace ParseLib2
         private static bool convertMht2Txt(string sourceFileName, string destFileName, ref string error)
         {
             bool result = true;
-            ApartmentState appartmentState = Thread.CurrentThread.GetApartmentState();
-            if (appartmentState == ApartmentState.STA)
+            ApartmentState apartmentState = Thread.CurrentThread.GetApartmentState();
+            if (apartmentState == ApartmentState.STA)
             {
                 wb = new WebBrowser();
                 wb.ScriptErrorsSuppressed = true;

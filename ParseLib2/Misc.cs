@@ -16,14 +16,13 @@ namespace ParseLib2
                 startPosition = html.IndexOf("<a href");
                 if (startPosition != -1)
                 {
-                    int hrefStart = startPosition;
-                    int hrefEnd = html.IndexOf("</a>", hrefStart);
+                    int hrefEnd = html.IndexOf("</a>", startPosition);
                     if (hrefEnd == -1)
                     {
                         // an unclosed link: its text stays
                         break;
                     }
-                    html = html.Remove(hrefStart, hrefEnd + 3 - hrefStart + 1);
+                    html = html.Remove(startPosition, hrefEnd + 3 - startPosition + 1);
                 }
             }
             while (startPosition != -1);
@@ -37,14 +36,13 @@ namespace ParseLib2
                 startPosition = html.IndexOf("<!--");
                 if (startPosition != -1)
                 {
-                    int hrefStart = startPosition;
-                    int hrefEnd = html.IndexOf("-->", hrefStart);
-                    if (hrefEnd == -1)
+                    int commentEnd = html.IndexOf("-->", startPosition);
+                    if (commentEnd == -1)
                     {
                         // an unclosed comment: the text after it stays
                         break;
                     }
-                    html = html.Remove(hrefStart, hrefEnd + 3 - hrefStart);
+                    html = html.Remove(startPosition, commentEnd + 3 - startPosition);
                 }
             }
             while (startPosition != -1);

@@ -13,7 +13,7 @@ namespace ParseLib2
             bool IsParsed = true;
             Misc.RemoveHtmlRefTag(ref input);                      
             Dictionary<string, string> items = new Dictionary<string,string>();
-            ResumParser.Parse5(input, ref items);
+            ResumParser.ParseKeywordValues(input, ref items);
             if (items.ContainsKey("电话"))
             {
                 Mobile = items["电话"];

@@ -80,7 +80,7 @@ namespace ParseLib2
             if (id.Length == 0)
             {
                 Dictionary<string, string> items = new Dictionary<string, string>();
-                Parse5(input, ref items);
+                ParseKeywordValues(input, ref items);
                 if (items.ContainsKey("简历编号"))
                 {
                     string vid = items["简历编号"];
@@ -104,7 +104,7 @@ namespace ParseLib2
             Misc.RemoveHtmlCommentTag(ref input);
 
             Dictionary<string, string> items = new Dictionary<string, string>();
-            Parse5(input, ref items);
+            ParseKeywordValues(input, ref items);
             if (items.ContainsKey("姓名"))
             {
                 ParseName(items["姓名"], ref name, ref error);
@@ -220,7 +220,7 @@ namespace ParseLib2
             List<string> addresses = new List<string>();
 
             Dictionary<string, string> items = new Dictionary<string, string>();
-            Parse5(input, ref items);
+            ParseKeywordValues(input, ref items);
             if (items.ContainsKey("邮箱"))
             {
                 string addr = string.Empty;
@@ -275,7 +275,7 @@ namespace ParseLib2
         /// <summary>
         /// 解析简历的工具方法.
         /// </summary>
-        public static void Parse5(string input,ref Dictionary<string,string> items)
+        public static void ParseKeywordValues(string input,ref Dictionary<string,string> items)
         {
             string tempFileName = Path.Combine(Misc.GetWriteableDir(), "input.txt");
             File.WriteAllText(tempFileName, input);
@@ -341,7 +341,7 @@ namespace ParseLib2
 
         }
 
-        private static void AddPossibleNames(string possibleName, List<string> famlyNames, ref List<string> possibleNames)
+        private static void AddPossibleNames(string possibleName, List<string> familyNames, ref List<string> possibleNames)
         {
             possibleName = possibleName.Trim();
             possibleName = possibleName.Replace("：", "");
@@ -357,7 +357,7 @@ namespace ParseLib2
 
             if (possibleName.Length > 0)
             {
-                if (famlyNames.Contains(possibleName[0].ToString()))
+                if (familyNames.Contains(possibleName[0].ToString()))
                 {
                     possibleNames.Add(possibleName);
                 }
@@ -367,7 +367,7 @@ namespace ParseLib2
         /// <summary>
         /// 判断简历的格式,处理出几种已知的格式
         /// </summary>
-        public static ResumeSourceType GetResumeSourceType(string orignalFileContent,string input)
+        public static ResumeSourceType GetResumeSourceType(string originalFileContent,string input)
         {
             ResumeSourceType resumeType = ResumeSourceType.Unhandled;
 
@@ -409,7 +409,7 @@ namespace ParseLib2
                     return resumeType;
                 }
 
-                if (input.Contains("51Job") || input.Contains("src=\"cid:") || orignalFileContent.Contains("51Job"))
+                if (input.Contains("51Job") || input.Contains("src=\"cid:") || originalFileContent.Contains("51Job"))
                 {
                     resumeType = ResumeSourceType.QianCheng;
                     return resumeType;

@@ -36,7 +36,7 @@ namespace ParseLib2
                     newFileName = fileName;
                 }
                 Logger.WriteLog("file converted.");
-                BaseResumeParser parser = resumeParserFactory.GetResumeFactory(File.ReadAllText(newFileName));
+                BaseResumeParser parser = resumeParserFactory.GetResumeParser(File.ReadAllText(newFileName));
                 if (parser == null)
                 {
                     //使用默认方法                    

@@ -25,19 +25,19 @@ namespace ResumeParserConsole4
 
                 rp.Process(path, ref dicResult);
 
-                #region write log
+                #region write result
                 DateTime moment = DateTime.Now;
-                string strLogFileName = String.Format("ParseResult{0:D2}-{1:D2}-{2:D2}-{3:D2}-{4:D2}-{5:D2}.txt",
+                string strResultFileName = String.Format("ParseResult{0:D2}-{1:D2}-{2:D2}-{3:D2}-{4:D2}-{5:D2}.txt",
                     moment.Year, moment.Month, moment.Day, moment.Hour, moment.Minute, moment.Second);
 
-                string strLogDir = Path.Combine(Misc.GetWriteableDir(), "ParseResult");
-                if (!Directory.Exists(strLogDir))
+                string strResultDir = Path.Combine(Misc.GetWriteableDir(), "ParseResult");
+                if (!Directory.Exists(strResultDir))
                 {
-                    Directory.CreateDirectory(strLogDir);
+                    Directory.CreateDirectory(strResultDir);
                 }
 
-                string strLogPath = Path.Combine(strLogDir, strLogFileName);
-                using (StreamWriter writer = new StreamWriter(strLogPath))
+                string strResultPath = Path.Combine(strResultDir, strResultFileName);
+                using (StreamWriter writer = new StreamWriter(strResultPath))
                 {
                     writer.WriteLine(dicResult["ID"]);
                     writer.WriteLine(dicResult["Name"]);
@@ -55,7 +55,7 @@ namespace ResumeParserConsole4
                 }
                 #endregion
 
-                Console.WriteLine(strLogPath);
+                Console.WriteLine(strResultPath);
             }
             catch(Exception exception)
             {

@@ -1,6 +1,6 @@
 /*
  * Works out which format a pasted résumé is in by testing the raw text for fixed marker strings,
- * then returns a parser object for that format. GetResumeFactory runs the private Is… detectors in
+ * then returns a parser object for that format. GetResumeParser runs the private Is… detectors in
  * a fixed order, and the first detector that matches chooses the reader. That order therefore
  * decides the result whenever a text carries markers of several formats. NeedConvert reuses some
  * of the same detectors. The class holds no state, so one instance can serve any number of calls.
@@ -36,11 +36,11 @@ namespace ParseLib2.Parser
         }
 
         /// <summary>
-        /// get the paser class
+        /// get the parser class
         /// </summary>
         /// <param name="input"> the whole resume storage string </param>
         /// <returns> the parser, or null if no parser matches the input</returns>
-        public BaseResumeParser GetResumeFactory( string input )
+        public BaseResumeParser GetResumeParser( string input )
         {
             // Stays null when no detector matches, so callers must test the result before calling
             // Parse on it.
@@ -56,7 +56,7 @@ namespace ParseLib2.Parser
             {
                 resumeParser = new LiePinWebPageParser();
             }
-            else if (IsLiePinHeadHunberWebResume(input))
+            else if (IsLiePinHeadHunterWebResume(input))
             {
                 resumeParser = new LiePinHeadHunterWebPageParser();
             }
@@ -128,7 +128,7 @@ namespace ParseLib2.Parser
         /// Uses a different site label and login caption from IsLiePinWebResume. Because that test
         /// runs first, a text holding both pairs goes to LiePinWebPageParser.
         /// </summary>
-        private bool IsLiePinHeadHunberWebResume(string input)
+        private bool IsLiePinHeadHunterWebResume(string input)
         {
             if (input.Contains("猎聘猎头网")
                 && input.Contains("最后登录"))

@@ -109,7 +109,7 @@ namespace ResumeParser.Tests
         [InlineData("猎聘通 最新登录 猎聘猎头网 最后登录", "LiePinWebPageParser")]
         public void FirstDetectorInTheFactoryOrderWins(string text, string parser)
         {
-            Assert.Equal(parser, new ResumeParserFactory().GetResumeFactory(text).GetType().Name);
+            Assert.Equal(parser, new ResumeParserFactory().GetResumeParser(text).GetType().Name);
         }
     }
 }
