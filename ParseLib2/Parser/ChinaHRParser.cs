@@ -29,7 +29,7 @@ namespace ParseLib2.Parser
             // Apply
             items.Add("Apply", GetValue(input, "app_date"));
             // Source
-            int nSource = 4;
+            int nSource = (int)ResumeSourceType.ChinaHR;
             items.Add("Source", nSource.ToString());
             // Age
             string strBirthDay = GetValue(input, "birthday");

@@ -26,7 +26,7 @@ namespace ParseLib2.Parser
             // Apply
             items.Add("Apply", "");
             // Source
-            int nSource = 3;
+            int nSource = (int)ResumeSourceType.LiePin;
             items.Add("Source", nSource.ToString());
             // Age
             items.Add("Age", GetValue(input, "", "年龄：", "<"));

@@ -31,7 +31,7 @@ namespace ParseLib2.Parser
             // Apply
             items.Add("Apply", "");
             // Source
-            int nSource = 3;
+            int nSource = (int)ResumeSourceType.LiePin;
             // Source code 3 is shared with LiePinHeadHunterWebPageParser.
             items.Add("Source", nSource.ToString());
             // Age

@@ -27,7 +27,7 @@ namespace ParseLib2.Parser
             // Apply
             items.Add("Apply", GetValue(input, "", "应聘日期:", "\n"));
             // Source
-            int nSource = 2;
+            int nSource = (int)ResumeSourceType.QianCheng;
             items.Add("Source", nSource.ToString());
             // Age
             string strBirthYear = GetValue(input, "", "出生日期:", "-");

@@ -36,7 +36,7 @@ namespace ParseLib2.Parser
             // Apply
             items.Add("Apply", GetValue(input, "", "投递时间：<span class=\"blue\">", "<"));
             // Source
-            int nSource = 2;
+            int nSource = (int)ResumeSourceType.QianCheng;
             items.Add("Source", nSource.ToString());
             // Age
             string strBirthYear = GetValue(input, "", "岁（", "年");

@@ -26,7 +26,7 @@ namespace ParseLib2.Parser
             // Apply
             items.Add("Apply", "");
             // Source
-            int nSource = 1;
+            int nSource = (int)ResumeSourceType.ZhiLian;
             items.Add("Source", nSource.ToString());
             // Age
             string strBirthYear = GetValue(input, "", "岁(", "年");

@@ -39,7 +39,7 @@ namespace ParseLib2.Parser
             // Apply
             items.Add("Apply", GetValue(input, "", "投递(收藏)时间:", "\n"));
             // Source
-            int nSource = 1;
+            int nSource = (int)ResumeSourceType.ZhiLian;
             items.Add("Source", nSource.ToString());
             // Age
             string strBirthYear = GetValue(input, "", "出生日期:", "/");
