@@ -19,7 +19,6 @@ namespace ParseLib2
             {
                 if (m_name.Length == 0)
                 {
-                    DateTime now = DateTime.Now;
                     m_name = string.Format("{0}.log", GetCurrentTimeStamp());
                     string folder = Path.Combine(Misc.GetWriteableDir(), "ParseResult");
                     if (!Directory.Exists(folder))

@@ -286,9 +286,7 @@ namespace ParseLib2
             string tempContent = string.Empty;
             using (StreamReader reader = new StreamReader(trimedFileName, Encoding.Default))
             {
-                string ss = reader.ReadToEnd();
-
-                tempContent = ss;
+                tempContent = reader.ReadToEnd();
             }
             
             List<string> keywords = new List<string>();
@@ -391,11 +389,9 @@ namespace ParseLib2
                 int lastWorkStart = input.IndexOf("最近工作");
                 int selfComment = input.IndexOf("自我评价");
                 int expect = input.IndexOf("求职意向");
-                int workExperence = input.IndexOf("工作经验", Math.Max(expect, 0));
-                int educateExperence = input.IndexOf("教育经历", Math.Max(expect, 0));
-                int langExperence = input.IndexOf("语言能力", Math.Max(educateExperence, 0));
+                int educateExperience = input.IndexOf("教育经历", Math.Max(expect, 0));
 
-                if (lastWorkStart > 0 && expect > lastWorkStart && educateExperence > expect)
+                if (lastWorkStart > 0 && expect > lastWorkStart && educateExperience > expect)
                 {
                     if (-1 != selfComment)
                     {
@@ -569,9 +565,8 @@ namespace ParseLib2
             bool isValid = true;
             for (int i = startIndex + 1; i < endIndex; ++i)
             {
-                string curChar = source.Substring(i, 1);
-                char[] curValue = curChar.ToCharArray();
-                if (1 == curValue.Length && curValue[0] != ' ' && curValue[0] != 0xa0)
+                char curChar = source[i];
+                if (curChar != ' ' && curChar != 0xa0)
                 {
                     isValid = false;
                     break;

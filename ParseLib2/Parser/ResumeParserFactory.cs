@@ -20,12 +20,11 @@ namespace ParseLib2.Parser
         public bool NeedConvert( string input )
         {
             bool bRet = true;
-            // get the base resume parser by the string8 character
+            // formats whose text is read as it is, without conversion
             if (IsChinaHR(input) 
                 || IsLiePinWebResume( input )
                 || IsZhiLianOnlineWebPageResume(input)
                  || IsZhiLianOfflineWebPageResume(input)
-                || IsZhiLianOfflineDocResume(input)
                 || IsZhiLianOfflineDocResume(input)
                 || IsQianChengWebPageResume(input))
             {
